@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class ButtonMethod : MonoBehaviour {
+	public string messageToSend;
+	public GameObject objToSend;
+}

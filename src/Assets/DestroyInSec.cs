@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyInSec : MonoBehaviour {
+	public float timeToDestroy;
+    void Awake()
+    {
+        Destroy(gameObject, timeToDestroy);
+    }
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class Fun : MonoBehaviour {
+	public GameObject funObj;
+	void FunMe () {
+	}
+}

@@ -1,0 +1,13 @@
+using UnityEngine;
+
+public class LevelSelCam : MonoBehaviour
+{
+	void Start ()
+	{
+	}
+
+	void Update ()
+	{
+	
+	}
+}
