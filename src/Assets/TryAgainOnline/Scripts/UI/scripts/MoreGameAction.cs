@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class MoreGameAction : MonoBehaviour
+{
+	public static bool ismoreGameShowing;
+}
