@@ -1,5 +1,5 @@
 // The start: the host's part for the first scene only. It creates the Splash scene's objects with their real scripts,
-// registers the SpriteContainer resource (blank art), runs the engine until the Menu scene is loaded, printing the log.
+// starts the game server stand-in (unless WWW_BASE_URL names one), registers the SpriteContainer resource (blank art), runs the engine until the Menu scene is loaded, printing the log.
 using System;
 using UnityEngine;
 using UnityEngine.UI;
@@ -10,11 +10,16 @@ public static class Program
 	{
 		Engine.echo = true;
 		Engine.Reset (true);
+		GameServer server = string.IsNullOrEmpty (WWW.baseUrl) ? GameServer.Start () : null;
+		Console.WriteLine ("Game server stand-in at " + WWW.baseUrl);
 		Scenes.Register ();
 		Engine.OpenScene ("Splash");
 		bool menu = Engine.RunUntil (() => Application.loadedLevelName == "Menu", 30f);
 		PlayerPrefs.Save ();
 		Console.WriteLine (menu ? "Menu scene loaded after " + Time.time + " s of game time" : "Menu scene not reached");
+		if (server != null) {
+			server.Dispose ();
+		}
 		return menu ? 0 : 1;
 	}
 }

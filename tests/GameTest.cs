@@ -35,24 +35,39 @@ public abstract class GameTest : IDisposable
 		Parse.ParseUser.ResetAll ();
 	}
 
+	protected GameServer server;
+
 	public virtual void Dispose ()
 	{
+		if (server != null) {
+			server.Dispose ();
+		}
+		WWW.baseUrl = null;
 		Assert.Empty (Engine.exceptions);
 	}
 
-	/// <summary>A scene object whose script's fields are set before its Awake, as a scene's are.</summary>
-	protected static T Make<T> (string name, Action<T> setup = null, GameObject parent = null) where T : Component
+	protected void ServerUp ()
 	{
-		GameObject go = new GameObject (name);
-		go.SetActive (false);
-		if (parent != null) {
-			go.transform.parent = parent.transform;
-		}
-		T c = go.AddComponent<T> ();
-		if (setup != null) {
-			setup (c);
-		}
-		go.SetActive (true);
-		return c;
+		server = GameServer.Start ();
 	}
+
+	protected static void ServerDown ()
+	{
+		WWW.baseUrl = "http://127.0.0.1:9/";
+	}
+
+	protected static void FirstLaunch ()
+	{
+		new GameObject ("PrefSetUpManager").AddComponent<PrefSetUpManager> ();
+	}
+
+	/// <summary>A player kept on the server, with these stars for levels 1, 2, ... and the rest locked.</summary>
+	protected GameServer.Player Player (string name, string nike, int score, int diamonds, int gifts, params int[] stars)
+	{
+		string levels = string.Concat (Enumerable.Range (1, 229).Select (i => "l" + i + ":" + (i <= stars.Length ? stars[i - 1] : -1) + "|;"));
+		GameServer.Player p = new GameServer.Player { name = name, email = name + "@mail.example", location = "Null", score = score + "", levels = levels, diamonds = diamonds + "", giftcards = gifts + "", avatarurl = "", nike = nike, subscribe = "Yes" };
+		server.players.Add (p);
+		return p;
+	}
+
 }

@@ -98,7 +98,9 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component> ();
-		internal bool activeSelf = true;
+		internal bool selfActive = true;
+
+		public bool activeSelf { get { return selfActive; } }
 		internal bool inScene;
 		internal bool keepOnLoad;
 		Transform ownTransform;
@@ -127,7 +129,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return this; } }
 
 		public bool activeInHierarchy {
-			get { return inScene && !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
+			get { return inScene && !destroyed && selfActive && (transform.parent == null || transform.parent.gameObject.activeInHierarchy); }
 		}
 
 		public static GameObject Find (string name)
@@ -137,11 +139,11 @@ namespace UnityEngine
 
 		public void SetActive (bool value)
 		{
-			if (activeSelf == value) {
+			if (selfActive == value) {
 				return;
 			}
 			List<Behaviour> before = ActiveBehaviours ();
-			activeSelf = value;
+			selfActive = value;
 			Engine.Activation (before, ActiveBehaviours ());
 		}
 
@@ -333,7 +335,7 @@ namespace UnityEngine
 		static GameObject CopyTree (GameObject source, Transform parent, Dictionary<Object, Object> map)
 		{
 			GameObject copy = new GameObject (source.name, true);
-			copy.activeSelf = source.activeSelf;
+			copy.selfActive = source.selfActive;
 			map[source] = copy;
 			foreach (Component c in source.components) {
 				if (c is Transform) {

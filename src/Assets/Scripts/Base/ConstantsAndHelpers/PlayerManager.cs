@@ -458,7 +458,7 @@ public class PlayerManager : MonoBehaviour
 				}
 				if (int.Parse(levelStarNo) >= 0)
 				{
-					PlayerPrefs.SetInt("Level", i);
+					PlayerPrefs.SetInt("Level", i + 1);
 				}
 				if (int.Parse(levelStarNo) == 4)
 				{
