@@ -1,0 +1,276 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class MapTests : GameTest
+{
+	ScrollerController Map (int level = 3)
+	{
+		FirstLaunch ();
+		DataHelper.SavePrefForStars (1, 3);
+		DataHelper.SavePrefForStars (2, 4);
+		DataHelper.SavePrefForStars (3, 2);
+		for (int i = 4; i <= 224; i++) {
+			DataHelper.SavePrefForStars (i, -1);
+		}
+		PlayerPrefs.SetInt ("Level", level);
+		return MapScene.LevelSelection ();
+	}
+
+	static Transform Button (ScrollerController map, int level)
+	{
+		return map.landscapeLevelsobj.transform.Find ("Level" + level);
+	}
+
+	static bool Star (Transform button, int stars)
+	{
+		return button.Find ("StarHolder(Clone)").Find (stars + "Star").GetComponent<SpriteRenderer> ().enabled;
+	}
+
+	[Fact]
+	public void C1_TheMapShowsStarsLocksTotalsPointersAndTheRatePopup ()
+	{
+		Scene.Make<PlayerManager> ("PlayerManager", p => {
+			p.nikename = "Annabel";
+			p.rank = "2";
+		});
+		PlayerPrefs.SetInt ("Ach0", 1);
+		PlayerPrefs.SetInt ("Ach7", 1);
+		DataHelper.SaveDiamondsAndGifts (12, 3);
+		SubPagesManager.pagesCount = 3;
+		ScrollerController map = Map ();
+		Engine.Frame ();
+		Assert.True (Star (Button (map, 1), 3));
+		Assert.True (Star (Button (map, 2), 4));
+		Assert.False (Star (Button (map, 2), 3));
+		Assert.NotNull (Button (map, 4).Find ("LockBtn(Clone)"));
+		Assert.Null (Button (map, 3).Find ("LockBtn(Clone)"));
+		Assert.Equal ("Annab", map.userNameL.text);
+		Assert.Equal ("2", map.rankP.text);
+		Assert.Equal ("2/15", map.achNoL.text);
+		Assert.Equal ("12", map.diamondsP.text);
+		Assert.Equal ("3", map.giftsL.text);
+		Assert.Equal ("2%", map.percentGiftP.text);
+		Assert.Same (map.portraitLevelsObj.transform.Find ("Level3").gameObject, map.pointerP.levelObj);
+		Assert.NotNull (Scene.Open ("rateKind2"));
+		Assert.Equal (4, SubPagesManager.pagesCount);
+	}
+
+	[Fact]
+	public void C1_BackFromAWonLevelTheRewardPanelShowsTheTotalsBeforeTheReward ()
+	{
+		StaticHolder.isGuest = true;
+		Scene.Make<PlayerManager> ("PlayerManager");
+		PlayerPrefs.SetString ("ComeFrom", "LevelCom");
+		PlayerPrefs.SetInt ("PreviuosLevel", 2);
+		StaticHolder.kindOfReward = "Diamond";
+		DataHelper.SaveDiamondsAndGifts (12, 3);
+		SubPagesManager.pagesCount = 6;
+		ScrollerController map = Map ();
+		Engine.Frame ();
+		Assert.Equal ("Guest", map.userNameP.text);
+		Assert.Equal ("None", map.rankL.text);
+		Assert.Equal ("11", map.diamondsL.text);
+		RewardPanel reward = Object.FindObjectOfType<RewardPanel> ();
+		Assert.True (reward.diamondL.activeSelf);
+		Assert.False (reward.giftL.activeSelf);
+		Assert.Equal ("Menu", PlayerPrefs.GetString ("ComeFrom"));
+		reward.SendMessage ("ClaimReward");
+		Engine.Run (1.5f);
+		Assert.Equal ("12", map.diamondsL.text);
+		Assert.Null (Scene.Open ("rewardPanel"));
+		Assert.NotNull (Scene.Open ("rateKind2"));
+	}
+
+	[Fact]
+	public void C2_TappingALevelOpensItsPopupUnlessTheMapIsBusy ()
+	{
+		ScrollerController map = Map ();
+		Engine.Run (1f);
+		Camera cam = map.thePortraitCam;
+		cam.transform.position = new Vector3 (0, 30, -10);
+		map.scrollerRect.anchoredPosition = new Vector2 (0, 50);
+		Engine.Frame ();
+		Engine.Click (640, 400);
+		Engine.Run (2f);
+		Assert.Null (Object.FindObjectOfType<LevelPanel> ());
+
+		ScrollerController.isSidePanel = true;
+		Engine.Click (640, 400);
+		Engine.Run (2f);
+		Assert.Null (Object.FindObjectOfType<LevelPanel> ());
+		ScrollerController.isSidePanel = false;
+
+		Button (map, 5).GetComponent<LevelButtonMe> ().LoadLevel ();
+		Engine.Run (2f);
+		Assert.True (Engine.Logged ("Its lock"));
+		Assert.Null (Object.FindObjectOfType<LevelPanel> ());
+
+		Engine.Click (640, 400);
+		Engine.Run (2f);
+		LevelPanel panel = Object.FindObjectOfType<LevelPanel> ();
+		Assert.Equal ("LEVEL 3", panel.levelTextL.text);
+		Assert.Equal ("Reach 80 points", panel.targetDesP.text);
+		Assert.True (panel.starsL[2].activeSelf);
+		Assert.False (panel.starsP[3].activeSelf);
+
+		Button (map, 1).GetComponent<LevelButtonMe> ().LoadLevel ();
+		Assert.Equal (3, PlayerPrefs.GetInt ("Level"));
+		panel.SendMessage ("ExitPanel");
+		Engine.Run (1f);
+		StaticHolder.SetLives (0);
+		Button (map, 2).GetComponent<LevelButtonMe> ().LoadLevel ();
+		Engine.Run (2f);
+		Assert.NotNull (Scene.Open ("buylives"));
+		Assert.Null (Object.FindObjectOfType<LevelPanel> ());
+
+		GameObject settings = Scene.Child (new GameObject ("Settings"), "Button");
+		settings.AddComponent<BoxCollider2D> ();
+		ButtonMethod method = settings.AddComponent<ButtonMethod> ();
+		method.objToSend = map.gameObject;
+		method.messageToSend = "OpenSetting";
+		cam.transform.position = new Vector3 (0, 0, -10);
+		Engine.Click (640, 400);
+		Assert.True (map.settingPanelL.activeSelf);
+	}
+
+	[Fact]
+	public void C3_PlayFromTheLevelPopupLoadsTheGameWhileLivesLast ()
+	{
+		ScrollerController map = Map ();
+		Engine.Frame ();
+		PopupManager.instance.LoadPopUp (PopupManager.PopupPanel.leveldetailPopu);
+		StaticHolder.SetLives (0);
+		Object.FindObjectOfType<LevelPanel> ().SendMessage ("PlayGame");
+		Engine.Run (2f);
+		Assert.Equal ("LevelSelection", Application.loadedLevelName);
+		Assert.Null (Scene.Open ("Cloud"));
+
+		StaticHolder.SetLives (2);
+		PopupManager.instance.LoadPopUp (PopupManager.PopupPanel.leveldetailPopu);
+		Object.FindObjectOfType<LevelPanel> ().SendMessage ("PlayGame");
+		Assert.NotNull (Scene.Open ("Cloud"));
+		Engine.Run (1.2f);
+		Assert.Equal ("Game", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void C4_CompetitorsStandAtTheirLevelsAndOpenTheirOwnMap ()
+	{
+		ServerUp ();
+		Player ("bob", "Bobby", 12, 5, 2, 3, 4, 1);
+		Player ("ann", "ann", 7, 5, 0, 3);
+		Scene.Make<PlayerManager> ("PlayerManager", p => {
+			p.name = "ann";
+			p.showTopPlayer = true;
+		});
+		PlayerManager.competitorsList.Add (new Competitors ("Bobby", 4, "", 0));
+		PlayerManager.competitorsList.Add (new Competitors ("ann", 2, "", 1));
+		ScrollerController map = Map ();
+		Engine.RegisterScene ("UserLevelSelection", UserMap);
+		Engine.Frame ();
+		Assert.Equal (Button (map, 4).position, map.competitorsL[1].transform.position);
+		Assert.Equal ("Bobby", map.competitorsP[1].GetComponentInChildren<TextMesh> ().text);
+		Assert.False (map.competitorsL[2].activeSelf);
+
+		map.competitorsL[1].GetComponent<Competitors> ().OpenCompetitorLevel ();
+		Object.FindObjectOfType<CompetitorPanel> ().OpenCompetitorLevel ();
+		Assert.True (Engine.RunUntil (() => Application.loadedLevelName == "UserLevelSelection", 5f));
+		Engine.Frame ();
+		UserLevelSelection user = Object.FindObjectOfType<UserLevelSelection> ();
+		Assert.Equal ("Bobby", user.userName.text);
+		Assert.Equal ("1", user.giftNoL.text);
+		Assert.Equal ("0%", user.percentP.text);
+		Assert.Equal (1, DataHelper.GetUserRank ());
+		Transform level2 = user.landscapeLevelsobj.transform.Find ("Level2");
+		Assert.True (level2.Find ("StarHolder(Clone)").Find ("4Star").GetComponent<SpriteRenderer> ().enabled);
+		Assert.NotNull (user.landscapeLevelsobj.transform.Find ("Level4").Find ("LockBtn(Clone)"));
+		Assert.Same (user.portraitButtons[1], user.pointerP.levelObj);
+
+		Engine.PressKey (KeyCode.Escape);
+		Assert.True (Engine.RunUntil (() => Application.loadedLevelName == "LevelSelection", 3f));
+	}
+
+	static void UserMap ()
+	{
+		Scene.Popups ();
+		Camera cam = Scene.Make<Camera> ("PortraitCamera");
+		GameObject portrait = MapScene.Levels<UserLevelButton> ("PortraitLevels");
+		GameObject landscape = MapScene.Levels<UserLevelButton> ("LandscapeLevels");
+		GameObject[] p = new[] { (GameObject)null }.Concat (Enumerable.Range (1, 224).Select (i => portrait.transform.Find ("Level" + i).gameObject)).ToArray ();
+		GameObject[] l = new[] { (GameObject)null }.Concat (Enumerable.Range (1, 224).Select (i => landscape.transform.Find ("Level" + i).gameObject)).ToArray ();
+		Scene.Make<UserLevelSelection> ("UserLevelSelection", u => {
+			u.thePortraitCam = cam;
+			u.theLandscapeCam = cam;
+			u.portraitLevelsObj = portrait;
+			u.landscapeLevelsobj = landscape;
+			u.portraitButtons = p;
+			u.landscapeButtons = l;
+			u.pointerP = Scene.Make<PlayerPointer> ("PointerP", x => {
+				x._profilePicRen = Scene.Child (x.gameObject, "Picture").AddComponent<SpriteRenderer> ();
+				x.scrollerobj = new GameObject ("ScrollerP");
+				x.levelObj = p[1];
+			});
+			u.pointerL = u.pointerP;
+		});
+	}
+
+	[Fact]
+	public void C5_SidePanelsOpenWithTheirContent ()
+	{
+		ServerUp ();
+		Player ("bob", "Bobby", 12, 5, 9);
+		Player ("cid", "Cidi", 12, 5, 4);
+		Scene.Make<PlayerManager> ("PlayerManager", p => p.name = "ann");
+		DataHelper.SaveDiamondsAndGifts (12, 30);
+		PlayerPrefs.SetInt ("TotalDaysLeftForGift", 12);
+		ScrollerController map = Map ();
+		GiftGraph graph = Scene.Add<GiftGraph> (map.giftpanelL);
+		Engine.Frame ();
+
+		map.OpenSetting ();
+		Engine.Run (0.5f);
+		Assert.True (map.settingPanelP.activeSelf);
+		Assert.True (ScrollerController.isSidePanel);
+		Assert.Equal (530f, map.fullPanelL.transform.localPosition.x);
+
+		map.OpenGiftPanel ();
+		Engine.Run (0.2f);
+		Assert.False (map.settingPanelP.activeSelf);
+		Assert.Equal ("20%", graph.percentbarTextL.text);
+		Assert.Equal ("80% left", graph.percentGiftTextP.text);
+		Assert.Equal (0.2f, graph.graphBarP.fillAmount, 3);
+		Assert.Equal ("Bobby & Cidi", graph.currentCompitetor1L.text);
+
+		map.OpenWLL ();
+		Engine.Run (0.2f);
+		Assert.True (map.daysToP.activeSelf);
+		Assert.Equal ("12 Days to Go", map.toGoes[1].text);
+		Assert.Equal ("Cidi", map.competiter2[0].text);
+		StaticHolder.secoundWinner = "ann";
+		DataHelper.winnerAnounce = "true";
+		map.OpenWLL ();
+		Engine.Run (0.2f);
+		Assert.True (map.winnerL.activeSelf);
+		Assert.Equal ("ann", map.competiter2[0].text);
+		ToGo toGo = Scene.Make<ToGo> ("ToGo");
+		Engine.Frame ();
+		Assert.Equal ("Winner announced", toGo.toGoP.text);
+
+		map.OpenFillForm ();
+		Assert.False (ScrollerController.isSidePanel);
+		Engine.Run (1f);
+		Assert.True (map.fillFormL.activeSelf);
+		Assert.True (ScrollerController.isSidePanel);
+		map.CloseSidePanel ();
+		Engine.Run (0.5f);
+		Assert.Equal (0f, map.fullPanelP.transform.localPosition.x);
+
+		map.OpenPrivacyPolicy ();
+		map.OpenHowIWill ();
+		Assert.True (Engine.Logged ("OpenURL http://studio.example/privacy.html"));
+		Assert.True (Engine.Logged ("OpenURL http://studio.example/candyfarm.html"));
+		map.OpenDiamondPanel ();
+		Assert.NotNull (Scene.Open ("watchvideodiamond"));
+	}
+}
