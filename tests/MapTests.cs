@@ -274,3 +274,105 @@ public class MapTests : GameTest
 		Assert.NotNull (Scene.Open ("watchvideodiamond"));
 	}
 }
+
+public class MapIntroAndLivesTests : GameTest
+{
+	[Fact]
+	public void C6_TheIntroTalksThenPointsTheNewPlayerToTheLevelPopup ()
+	{
+		FirstLaunch ();
+		for (int i = 2; i <= 224; i++) {
+			DataHelper.SavePrefForStars (i, -1);
+		}
+		ScrollerController map = MapScene.LevelSelection ();
+		GameObject intro = Scene.Child (map.gameObject, "Intro", false);
+		Introducer introducer = Scene.Add<Introducer> (intro, x => {
+			x.characterAnimatorL = MapScene.Character (intro, CanvasAnimator.AvatarType.girl);
+			x.characterAnimatorP = MapScene.Character (intro, CanvasAnimator.AvatarType.girl);
+		});
+		foreach (string name in new[] { "dog", "piggy", "hen", "cow", "dogP", "piggyP", "henP", "cowP" }) {
+			GameObject friend = Scene.Child (intro, name);
+			MapScene.Character (friend, CanvasAnimator.AvatarType.dog);
+			typeof(Introducer).GetField (name).SetValue (introducer, friend);
+		}
+		HelpSteps steps = Scene.Add<HelpSteps> (intro);
+		map.introObj = new[] { intro, Scene.Child (map.gameObject, "Intro2", false) };
+		Engine.Frame ();
+
+		map.CheckToStartIntro ();
+		Engine.Run (1f);
+		Assert.StartsWith ("Hi, I am", introducer.message[0].text);
+		Assert.False (introducer.canPlay);
+		introducer.dog.transform.localPosition = new Vector3 (-500, 0, 0);
+		Assert.True (Engine.RunUntil (() => introducer.message[1].text.StartsWith ("This is Teddy"), 20f));
+		Engine.Run (1f);
+		Assert.Equal (0f, introducer.dog.transform.localPosition.x);
+		Assert.True (Engine.RunUntil (() => introducer.canPlay, 60f));
+		Assert.True (steps.StepObjL[0].activeSelf);
+
+		map.landscapeLevelsobj.transform.Find ("Level1").GetComponent<LevelButtonMe> ().LoadLevel ();
+		Engine.Run (3.5f);
+		LevelPanel panel = Object.FindObjectOfType<LevelPanel> ();
+		Assert.True (panel.Indication[0].activeSelf);
+		Assert.True (Engine.RunUntil (() => panel.Indication[1].activeSelf, 20f));
+		Assert.Equal (1, PlayerPrefs.GetInt ("Intro"));
+
+		introducer.OneSkip ();
+		Assert.Equal (2, PlayerPrefs.GetInt ("Intro"));
+		Engine.Frame ();
+		Assert.False (introducer);
+		PlayerPrefs.SetInt ("Intro", 1);
+		panel.SendMessage ("ExitPanelAndCheckIntro");
+		Assert.True (map.introObj[1].activeSelf);
+	}
+
+	[Fact]
+	public void C7_LivesComeBackWithTimeAndAVideoGivesOne ()
+	{
+		FirstLaunch ();
+		Scene.Popups ();
+		Scene.Make<JUnityAds> ("UnityAds");
+		StaticHolder.SetLives (3);
+		PlayerPrefs.SetString ("CurrentLiveTime", System.DateTime.Now.AddSeconds (-1).ToString ());
+		SubTimer timer = Scene.Make<SubTimer> ("Lives", t => {
+			t.isbyValue = true;
+			t.prefString = t.dicKeyType = "CurrentLiveTime";
+			t.keys = new[] { "CurrentLiveTime" };
+			t.text = "{0}";
+			t.updateDelay = 1;
+			t.minuteToGo = 15;
+		});
+		LivesHandler lives = timer.gameObject.AddComponent<LivesHandler> ();
+		Engine.Run (1.1f);
+		Assert.Equal (4, StaticHolder.GetLives ());
+		Engine.Run (1.1f);
+		Assert.Matches ("^1[45]:[0-9][0-9]$", timer.timeTextUI.text);
+
+		PlayerPrefs.SetString ("CurrentLiveTime", System.DateTime.Now.AddSeconds (-1).ToString ());
+		Engine.Run (2.1f);
+		Assert.Equal (5, StaticHolder.GetLives ());
+		Assert.Equal ("5", timer.timeText[0].text);
+
+		StaticHolder.SetLives (0);
+		lives.LoadBuyLives ();
+		Scene.Open ("buylives").SendMessage ("WatchVideoForLives");
+		Assert.Equal (1, StaticHolder.GetLives ());
+		Assert.NotNull (Scene.Open ("succOneLive"));
+	}
+
+	[Fact]
+	public void C8_BackOnTheMapClosesThePopupOrGoesToTheMenu ()
+	{
+		FirstLaunch ();
+		MapScene.LevelSelection ();
+		Engine.Frame ();
+		PopupManager.instance.LoadPopUp (PopupManager.PopupPanel.buylives);
+		Engine.PressKey (KeyCode.Escape);
+		Engine.Run (1f);
+		Assert.Null (Scene.Open ("buylives"));
+		Engine.PressKey (KeyCode.Escape);
+		Assert.NotNull (Scene.Open ("Cloud"));
+		Engine.Run (1.2f);
+		Assert.Equal ("Menu", Application.loadedLevelName);
+	}
+}
