@@ -114,7 +114,9 @@ public static class Scene
 			return Prefab (name, typeof(MessagePanel), typeof(BuyLivess));
 		case "noMoreMoves":
 		case "noMoreTimes":
-			return Timer (Prefab (name, typeof(MessagePanel), typeof(RescuePanel), typeof(SubTimer)), "videoMovesTime");
+			GameObject rescue = Timer (Prefab (name, typeof(MessagePanel), typeof(RescuePanel), typeof(SubTimer)), "videoMovesTime");
+			rescue.GetComponent<RescuePanel> ().kindOfPanel = name == "noMoreMoves" ? "Moves" : "Time";
+			return rescue;
 		case "rewardPanel":
 			return Prefab (name, typeof(MessagePanel), typeof(RewardPanel));
 		case "competetorPanle":

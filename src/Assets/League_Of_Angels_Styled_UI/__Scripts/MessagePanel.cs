@@ -290,7 +290,7 @@ public class MessagePanel : MonoBehaviour
 	void BackToPause()
 	{
 		ExitPanel();
-		if (GameObject.Find("Paused(Clone)") == null && FindObjectOfType<MessagePanel>() == null)
+		if (GameObject.Find("Paused(Clone)") == null && FindObjectOfType<MessagePanel>() == this)
 		{
 			FindObjectOfType<PopupManager>().LoadPopUp(PopupManager.PopupPanel.paused);
 		}
@@ -321,7 +321,7 @@ public class MessagePanel : MonoBehaviour
 		FindObjectOfType<PopupManager>().LoadPopUp(PopupManager.PopupPanel.cloudPopUp);
 		Level.all.Clear();
 		BombMixEffect.data.Clear();
-		StartCoroutine(LoadScene("LevelSelection", 1.55f));
+		PopupManager.instance.StartCoroutine(LoadScene("LevelSelection", 1.55f));
 		SetNextTimeForLive();
 		Debug.Log(StaticHolder.GetLives() + " Current Lives");
 		ExitPanel();
