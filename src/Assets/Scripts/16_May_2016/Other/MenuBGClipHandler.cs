@@ -13,7 +13,7 @@ public class MenuBGClipHandler : MonoBehaviour
 
 	public void CheckShouldApply ()
 	{
-		if (PlayerPrefs.GetString ("Music") == "Off" || PlayerPrefs.GetInt ("Mute") == 0) {
+		if (PlayerPrefs.GetString ("Music") == "Off" || PlayerPrefs.GetInt ("Mute") == 1) {
 			GetComponent<AudioSource> ().volume = 0;
 		} else {
 			GetComponent<AudioSource> ().volume = 0.899f;
