@@ -45,5 +45,53 @@ public static class Scenes
 		loader.landscapeImage = new GameObject ("LandscapeImage").AddComponent<Image> ();
 		splash.SetActive (true);
 		new GameObject ("PlayerManager").AddComponent<PlayerManager> ();
+		AdController ();
+	}
+
+	static GameObject Hidden (string name, Vector3 position)
+	{
+		GameObject go = new GameObject (name);
+		go.SetActive (false);
+		go.transform.position = position;
+		return go;
+	}
+
+	static GUITexture Picture (GameObject parent, string name, Vector3 localPosition, bool active)
+	{
+		GameObject go = new GameObject (name);
+		go.transform.parent = parent.transform;
+		go.transform.localPosition = localPosition;
+		go.SetActive (active);
+		return go.AddComponent<GUITexture> ();
+	}
+
+	/// <summary>The ads kept across scenes: AdController with the service stand-ins and JAdsHandler, the small banner and the big ad.</summary>
+	public static GameObject AdController ()
+	{
+		GameObject small = Hidden ("SmallAds", new Vector3 (-2, 0.44f, 0));
+		SmallAdsHandler banner = small.AddComponent<SmallAdsHandler> ();
+		banner.packageId = "com.example.candyfarm";
+		banner.smallBannerTexture = Picture (small, "Banner", Vector3.zero, true).gameObject;
+		banner.closeGui = Picture (small, "Close", new Vector3 (0.1f, 0.3f, 0), false);
+		banner.whatsAppshareImage = Picture (small, "WhatsAppImage", new Vector3 (0, -1, 0), true).gameObject;
+		small.SetActive (true);
+
+		GameObject big = Hidden ("BigAd", new Vector3 (-5, 0, 0));
+		BigAdHandler bigAd = big.AddComponent<BigAdHandler> ();
+		bigAd.packageId = banner.packageId;
+		bigAd.playMod = "Candy";
+		bigAd.smallBannerTexture = Picture (big, "Ad", Vector3.zero, true).gameObject;
+		bigAd.closeGui = Picture (big, "Close", new Vector3 (0.9f, 0.85f, 0), false);
+		big.SetActive (true);
+
+		GameObject ads = Hidden ("AdController", Vector3.zero);
+		foreach (System.Type service in new[] { typeof(JGoogleAnalytics), typeof(JGoogleDll), typeof(ChartboostExample), typeof(JAdColony), typeof(JGplusCaller), typeof(JNotificationNative), typeof(JUnityAds), typeof(JGameServices), typeof(JFacebook), typeof(JAdController) }) {
+			ads.AddComponent (service);
+		}
+		JAdsHandler handler = ads.AddComponent<JAdsHandler> ();
+		handler.bigAds = big;
+		handler.bannerAd = small;
+		ads.SetActive (true);
+		return ads;
 	}
 }

@@ -33,6 +33,8 @@ public abstract class GameTest : IDisposable
 		MoreGameAction.ismoreGameShowing = false;
 		LevelProfile.main = new LevelProfile ();
 		Parse.ParseUser.ResetAll ();
+		AdColony.Configure (null, null, new string[0]);
+		Engine.log.Clear ();
 	}
 
 	protected GameServer server;
