@@ -145,10 +145,10 @@ public class NorvonorLoginPage : MonoBehaviour {
 	}
 	
 	private void ShowAllOtherContents () {
-		makeRechargeGui.gameObject.SetActive (false);
-		howItWork.gameObject.SetActive (false);
-		termsandCon.gameObject.SetActive (false);
-		privacyPolicy.gameObject.SetActive (false);
+		makeRechargeGui.gameObject.SetActive (true);
+		howItWork.gameObject.SetActive (true);
+		termsandCon.gameObject.SetActive (true);
+		privacyPolicy.gameObject.SetActive (true);
 	}
 	
 	private void HideAllOtherContents () {
