@@ -1,4 +1,3 @@
-using System.Threading;
 using Parse;
 using UnityEngine;
 using Xunit;
@@ -18,7 +17,8 @@ public class NorvonorTests : GameTest
 
 	static void WaitFor (System.Func<bool> done)
 	{
-		Assert.True (SpinWait.SpinUntil (done, 5000));
+		Engine.Frame ();
+		Assert.True (done ());
 	}
 
 	[Fact]
@@ -53,7 +53,8 @@ public class NorvonorTests : GameTest
 		Assert.Equal ("Password Donot Match", page.errorMessageText.text);
 		page.retryPass = "secret";
 		ClickOn (page.submitGui);
-		WaitFor (() => page.logDetailText.text == "Welcom ann");
+		WaitFor (() => page.otheHtp2Text.text.StartsWith ("(And We"));
+		Assert.Equal ("Welcom ann", page.logDetailText.text);
 		WaitFor (() => page.creditEarnText.text == "Total Time : 0");
 		Assert.Equal ("ann", ParseUser.CurrentUser.Username);
 
@@ -65,7 +66,7 @@ public class NorvonorTests : GameTest
 		WaitFor (() => page.errorMessageText.text == "User Name and Password Not Match");
 		page.password = "secret";
 		ClickOn (page.submitGui);
-		WaitFor (() => page.logDetailText.text == "Welcom ann");
+		WaitFor (() => page.otheHtp2Text.text.StartsWith ("(And We"));
 		Assert.Equal ("Sucessfully Login", page.errorMessageText.text);
 		Assert.True (page.logOutGui.gameObject.activeSelf);
 
@@ -78,7 +79,7 @@ public class NorvonorTests : GameTest
 		page.password = "secret";
 		ClickOn (page.loginGui);
 		ClickOn (page.submitGui);
-		WaitFor (() => page.logDetailText.text == "Welcom ann");
+		WaitFor (() => page.otheHtp2Text.text.StartsWith ("(And We"));
 		Assert.Contains ("There is No Rule", page.otherHTPText.text);
 		Assert.False (page.submintRecharge.gameObject.activeSelf);
 		ClickOn (page.howItWork);

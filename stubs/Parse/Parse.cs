@@ -1,5 +1,5 @@
 // Stand-in for the Parse SDK (a sign-in and data service, not served here): accounts kept in memory by this process.
-// Calls answer as finished tasks; the scripts' continuations run on the thread pool as with the real SDK.
+// Calls answer as finished tasks; the continuations the scripts attach run on the engine's main thread at the next frame.
 using System;
 using System.Collections.Generic;
 using System.Linq;

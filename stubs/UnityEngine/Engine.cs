@@ -6,6 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading.Tasks;
 
 namespace UnityEngine
 {
@@ -115,8 +116,64 @@ namespace UnityEngine
 			return SceneObjects ().Where (g => g.activeInHierarchy).SelectMany (g => g.components).OfType<Behaviour> ().Where (b => b.isActiveAndEnabled).ToList ();
 		}
 
+		static readonly MainThread mainThread = new MainThread ();
+
+		/// <summary>One frame. Scripts run on the main thread's task scheduler, so task continuations they make
+		/// (the Parse SDK's) run at the start of the next frame, as on Unity's main thread.</summary>
 		public static void Frame ()
 		{
+			Task frame = new Task (FrameBody);
+			mainThread.inFrame = true;
+			try {
+				frame.RunSynchronously (mainThread);
+			} finally {
+				mainThread.inFrame = false;
+			}
+			if (frame.IsFaulted) {
+				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (frame.Exception.InnerException).Throw ();
+			}
+		}
+
+		sealed class MainThread : TaskScheduler
+		{
+			readonly List<Task> queue = new List<Task> ();
+			internal bool inFrame;
+
+			protected override void QueueTask (Task task)
+			{
+				lock (queue) {
+					queue.Add (task);
+				}
+			}
+
+			protected override bool TryExecuteTaskInline (Task task, bool taskWasPreviouslyQueued)
+			{
+				return inFrame && TryExecuteTask (task);
+			}
+
+			protected override IEnumerable<Task> GetScheduledTasks ()
+			{
+				lock (queue) {
+					return queue.ToArray ();
+				}
+			}
+
+			internal void RunQueued ()
+			{
+				Task[] now;
+				lock (queue) {
+					now = queue.ToArray ();
+					queue.Clear ();
+				}
+				foreach (Task t in now) {
+					TryExecuteTask (t);
+				}
+			}
+		}
+
+		static void FrameBody ()
+		{
+			mainThread.RunQueued ();
 			Input.BeginFrame ();
 			foreach (Behaviour b in Live ()) {
 				if (!b.started && b.awoken && b.isActiveAndEnabled) {

@@ -44,7 +44,7 @@ namespace UnityEngine
 			lock (pending) {
 				pending.Add (this);
 			}
-			task = Fetch (url, form);
+			task = Task.Run (() => Fetch (url, form));
 		}
 
 		async Task Fetch (string address, WWWForm form)
