@@ -155,8 +155,11 @@ public class AdTests : GameTest
 		Engine.Run (8f);
 		Assert.Equal (-5f, big.transform.position.x, 3);
 
-		controller.SendMessage ("ShowCBigAds");
+		UserLevelSelection user = Scene.Make<UserLevelSelection> ("UserMap");
+		user.enabled = false;
+		user.SendMessage ("ShowCBigAds");
 		Engine.Run (1f);
+		Assert.Equal (0f, big.transform.position.x, 3);
 		Engine.Click (1160, 690);
 		Engine.Run (1f);
 		Assert.Equal (-5f, big.transform.position.x, 3);

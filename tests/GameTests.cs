@@ -60,7 +60,7 @@ public class GameTests : GameTest
 		Assert.Equal (CanvasAnimator.AnimationType.idle, animator.lastAnimationRequest);
 		Assert.NotNull (animator.GetComponent<UnityEngine.UI.Image> ().sprite);
 		Assert.StartsWith ("Loading", loading.loadUIText.text);
-		Assert.Single (loading.helpObj.Where (h => h.activeSelf));
+		Assert.Single (loading.helpObj, h => h.activeSelf);
 
 		manager.SetIntro ();
 		Assert.True (manager.BombIntro[3].activeSelf == (level == 3));
@@ -279,7 +279,7 @@ public class GameTests : GameTest
 		PopupManager.instance.LoadPopUp (PopupManager.PopupPanel.targetDescription);
 		Scene.Open ("targetDescription").SendMessage ("BackToPause");
 		Scene.Open ("Paused").SendMessage ("BackToPause");
-		Assert.Single (Object.FindObjectsOfType<MessagePanel> ().Where (p => p.name == "Paused(Clone)"));
+		Assert.Single (Object.FindObjectsOfType<MessagePanel> (), p => p.name == "Paused(Clone)");
 		SessionAssistant.main.isPlaying = false;
 		Scene.Open ("Paused").SendMessage ("ShowPage");
 		Assert.True (SessionAssistant.main.isPlaying);
