@@ -37,7 +37,7 @@ public static class MapScene
 		return holder;
 	}
 
-	static PlayerPointer Pointer (string name)
+	public static PlayerPointer Pointer (string name)
 	{
 		return Scene.Make<PlayerPointer> (name, p => {
 			p._profilePicRen = Scene.Child (p.gameObject, "Picture").AddComponent<SpriteRenderer> ();

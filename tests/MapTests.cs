@@ -206,11 +206,8 @@ public class MapTests : GameTest
 			u.landscapeLevelsobj = landscape;
 			u.portraitButtons = p;
 			u.landscapeButtons = l;
-			u.pointerP = Scene.Make<PlayerPointer> ("PointerP", x => {
-				x._profilePicRen = Scene.Child (x.gameObject, "Picture").AddComponent<SpriteRenderer> ();
-				x.scrollerobj = new GameObject ("ScrollerP");
-				x.levelObj = p[1];
-			});
+			u.pointerP = MapScene.Pointer ("PointerP");
+			u.pointerP.levelObj = p[1];
 			u.pointerL = u.pointerP;
 		});
 	}

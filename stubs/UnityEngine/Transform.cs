@@ -62,6 +62,9 @@ namespace UnityEngine
 		{
 			localPosition = other.localPosition;
 			localScale = other.localScale;
+			if (this is RectTransform && other is RectTransform) {
+				((RectTransform)this).anchoredPosition = ((RectTransform)other).anchoredPosition;
+			}
 		}
 
 		public Vector3 lossyScale {
