@@ -291,14 +291,9 @@ namespace UnityEngine
 				if (isEnabled == value) {
 					return;
 				}
-				bool wasActive = isActiveAndEnabled;
 				isEnabled = value;
 				if (owner != null && owner.activeInHierarchy) {
-					if (value && !wasActive) {
-						Engine.Activation (new List<Behaviour> (), new List<Behaviour> { this });
-					} else if (!value && wasActive) {
-						Engine.Enabled (this, false);
-					}
+					Engine.Enabled (this, value);
 				}
 			}
 		}
