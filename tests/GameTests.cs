@@ -121,7 +121,6 @@ public class GameTests : GameTest
 	public void D3_OutOfMovesOrTimeBuysARescueWithRisingPrices (string kind)
 	{
 		GameScene (3, false);
-		PlayerPrefs.SetString ("KindofPanel", kind);
 		DataHelper.SaveSingleDiamond (3);
 		PopupManager.PopupPanel popup = kind == "Moves" ? PopupManager.PopupPanel.noMoreMoves : PopupManager.PopupPanel.noMoreTimes;
 		PopupManager.instance.LoadPopUp (popup);

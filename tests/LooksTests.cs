@@ -41,7 +41,7 @@ public class LooksTests : GameTest
 		hen.StopAllAnimation ();
 		hen.AdjustScaleTo (Vector3.one);
 		hen.playAnimationType (SpriteAnimator.AnimationType.jump);
-		Assert.Same (art.henidleMouth[0], henObject.GetComponent<SpriteRenderer> ().sprite);
+		Assert.Same (art.henjump[0], henObject.GetComponent<SpriteRenderer> ().sprite);
 		Engine.Run (0.5f);
 		Assert.Equal (1f, henObject.transform.localScale.x);
 

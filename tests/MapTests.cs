@@ -159,15 +159,20 @@ public class MapTests : GameTest
 	{
 		ServerUp ();
 		Player ("bob", "Bobby", 12, 5, 2, 3, 4, 1);
-		Player ("ann", "ann", 7, 5, 0, 3);
+		Player ("ann", "Annie", 7, 5, 0, 3);
 		Scene.Make<PlayerManager> ("PlayerManager", p => {
 			p.name = "ann";
+			p.nikename = "Annie";
 			p.showTopPlayer = true;
 		});
 		PlayerManager.competitorsList.Add (new Competitors ("Bobby", 4, "", 0));
-		PlayerManager.competitorsList.Add (new Competitors ("ann", 2, "", 1));
+		PlayerManager.competitorsList.Add (new Competitors ("Annie", 2, "", 1));
 		ScrollerController map = Map ();
 		Engine.RegisterScene ("UserLevelSelection", UserMap);
+		Engine.RegisterScene ("LevelSelection", () => {
+			Scene.Popups ();
+			Scene.Make<JFacebook> ("Facebook");
+		});
 		Engine.Frame ();
 		Assert.Equal (Button (map, 4).position, map.competitorsL[1].transform.position);
 		Assert.Equal ("Bobby", map.competitorsP[1].GetComponentInChildren<TextMesh> ().text);
@@ -189,6 +194,9 @@ public class MapTests : GameTest
 
 		Engine.PressKey (KeyCode.Escape);
 		Assert.True (Engine.RunUntil (() => Application.loadedLevelName == "LevelSelection", 3f));
+		PlayerManager.instance.LoadGame ();
+		Engine.Run (1f);
+		Assert.Equal (4, PlayerManager.competitorsList[0].level);
 	}
 
 	static void UserMap ()
@@ -269,6 +277,11 @@ public class MapTests : GameTest
 		Assert.True (Engine.Logged ("OpenURL http://studio.example/candyfarm.html"));
 		map.OpenDiamondPanel ();
 		Assert.NotNull (Scene.Open ("watchvideodiamond"));
+
+		JGameServices games = Scene.Make<JGameServices> ("GameServices", g => g.connected = true);
+		map.SignInOrSignOut ();
+		Assert.False (games.isAlreadyConnected ());
+		Assert.True (Engine.RunUntil (() => Application.loadedLevelName == "Menu", 1f));
 	}
 }
 

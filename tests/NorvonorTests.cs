@@ -57,6 +57,7 @@ public class NorvonorTests : GameTest
 		Assert.Equal ("Welcom ann", page.logDetailText.text);
 		WaitFor (() => page.creditEarnText.text == "Total Time : 0");
 		Assert.Equal ("ann", ParseUser.CurrentUser.Username);
+		ParseUser account = ParseUser.CurrentUser;
 
 		ClickOn (page.logOutGui);
 		Assert.Null (ParseUser.CurrentUser);
@@ -64,10 +65,14 @@ public class NorvonorTests : GameTest
 		page.password = "wrong";
 		ClickOn (page.submitGui);
 		WaitFor (() => page.errorMessageText.text == "User Name and Password Not Match");
+		account ["time"] = "0.35";
+		account ["timeInSeconds"] = "1260";
 		page.password = "secret";
 		ClickOn (page.submitGui);
 		WaitFor (() => page.otheHtp2Text.text.StartsWith ("(And We"));
 		Assert.Equal ("Sucessfully Login", page.errorMessageText.text);
+		WaitFor (() => page.creditEarnText.text == "Total Time : 0.35");
+		Assert.Equal (1260f, PlayerPrefs.GetFloat ("TotalSecondSpend"));
 		Assert.True (page.logOutGui.gameObject.activeSelf);
 
 		ClickOn (page.logOutGui);

@@ -185,7 +185,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 			string crdt = ParseUser.CurrentUser ["creditEarn"].ToString ();
 			float crdtEarn = float.Parse (crdt);
 			PlayerPrefs.SetFloat ("CreditEarn", crdtEarn);
-			string sec = ParseUser.CurrentUser ["time"].ToString ();
+			string sec = ParseUser.CurrentUser ["timeInSeconds"].ToString ();
 			float secfloat = float.Parse (sec);
 			PlayerPrefs.SetFloat ("TotalSecondSpend", secfloat);
 			IEnumerable<ParseUser> stocks = t.Result;

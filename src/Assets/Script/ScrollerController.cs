@@ -217,7 +217,7 @@ public class ScrollerController : MonoBehaviour
 
 					competitorsL [i].GetComponent<Competitors> ().SetName (competitor.name);
 					competitorsP [i].GetComponent<Competitors> ().SetName (competitor.name);
-					if (competitor.name == PlayerManager.instance.name) {
+					if (competitor.name == PlayerManager.instance.nikename) {
 						competitorsL [i].SetActive (false);
 						competitorsP [i].SetActive (false);
 					}
@@ -498,7 +498,7 @@ public class ScrollerController : MonoBehaviour
 			
 			isSignOutBy = true;
 			if (JGameServices.instance.isAlreadyConnected ()) {
-				JGameServices.instance.SignIn ();
+				JGameServices.instance.SignOut ();
 			}
 		} else {
 			

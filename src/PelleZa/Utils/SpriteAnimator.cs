@@ -142,8 +142,8 @@ public class SpriteAnimator : MonoBehaviour
 			break;
 		case AnimationType.jump:
 			{
-				for (int i = 0; i < idleMouth.Length; i++) {
-					spriteHolder.sprite = idleMouth [i];
+				for (int i = 0; i < jump.Length; i++) {
+					spriteHolder.sprite = jump [i];
 					yield return new WaitForSeconds (0.01f);//updateTime
 				}
 			}

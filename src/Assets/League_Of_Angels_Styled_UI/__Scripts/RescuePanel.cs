@@ -25,7 +25,7 @@ public class RescuePanel : MonoBehaviour
         {
             PlayerPrefs.SetInt("RescueCount",priceForRescue.Length-1 );
         }
-        switch (PlayerPrefs.GetString("KindofPanel"))
+        switch (kindOfPanel)
         {
             case "Time":
 			message = "Want Extra Time\n Spend " + priceForRescue [PlayerPrefs.GetInt ("RescueCount")] + " Diamonds";

@@ -492,6 +492,7 @@ public class PlayerManager : MonoBehaviour
 		string datatostring = levelstext;
 		string[] tabledata = datatostring.Split(';');
 		int noOfGift = 0;
+		forTopLastLevelNumber = 0;
 		for (int i = 0; i < tabledata.Length; i++)
 		{
 			if (tabledata[i].Length > 0 && i < (tabledata.Length - 1))
