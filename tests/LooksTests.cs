@@ -25,6 +25,8 @@ public class LooksTests : GameTest
 		Engine.Run (0.5f);
 		Assert.Equal (1f, dog.transform.localScale.x, 3);
 		Assert.Equal (0f, dog.transform.localPosition.y);
+		dog.playAnimationType (CanvasAnimator.AnimationType.idlemouth);
+		Assert.Same (art.dogidleMouth[0], dogImage.sprite);
 		dog.StopAllAnimation ();
 		Sprite still = dogImage.sprite;
 		Engine.Run (0.5f);

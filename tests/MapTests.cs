@@ -258,6 +258,12 @@ public class MapTests : GameTest
 		Engine.Run (0.2f);
 		Assert.True (map.winnerL.activeSelf);
 		Assert.Equal ("ann", map.competiter2[0].text);
+		StaticHolder.secoundWinner = "cid";
+		map.OpenWLL ();
+		Engine.Run (0.2f);
+		Assert.True (map.looserP.activeSelf);
+		map.OpenSetting ();
+		Assert.False (map.looserP.activeSelf);
 		ToGo toGo = Scene.Make<ToGo> ("ToGo");
 		Engine.Frame ();
 		Assert.Equal ("Winner announced", toGo.toGoP.text);

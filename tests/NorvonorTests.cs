@@ -98,8 +98,10 @@ public class NorvonorTests : GameTest
 		Engine.Run (0.5f);
 		Assert.False (page.LoginObj.activeSelf);
 		Assert.Equal ("ann", detail.usernameText.text);
+		account ["time"] = "0.5";
 		ClickOn (detail.userSymbol);
 		Assert.True (page.LoginObj.activeSelf);
+		WaitFor (() => page.creditEarnText.text == "Total Time : 0.5");
 		Engine.PressKey (KeyCode.Escape);
 		Assert.False (page.LoginObj.activeSelf);
 	}

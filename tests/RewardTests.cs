@@ -220,6 +220,12 @@ public class RewardTests : GameTest
 		ClickOn (gplus);
 		ClickOn (gplus);
 		Assert.False (caller.shown);
+		Object.Destroy (caller.gameObject);
+		Object.Destroy (gplus.gameObject);
+		Engine.Frame ();
+		Engine.log.Clear ();
+		ClickOn (Button<GplusHideAndShow> ("Gplus", 0.5f));
+		Assert.True (Engine.Logged ("view G+ Sign Page"));
 
 		GUITexture face = Button<FacebookAvatar> ("Face", 0.7f);
 		GUITexture google = Button<GoogleAvatar> ("Google", 0.9f);

@@ -190,7 +190,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 			PlayerPrefs.SetFloat ("TotalSecondSpend", secfloat);
 			IEnumerable<ParseUser> stocks = t.Result;
 			SetCreditAndTime ();
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext ());
 	}
 	
 	private void OffAllButtons () {
@@ -258,7 +258,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 				Debug.Log ("Error code: " + e.Code);
 				SetSignUpSucessContent ();
 			}
-		});
+		}, TaskScheduler.FromCurrentSynchronizationContext ());
 	}
 	
 	private void ChangePosOfHanS (float val) {
@@ -352,7 +352,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 					errorMessageText.text = "Sucessfully Login";
 					SetLogDetailContent ();
 				}
-			});
+			}, TaskScheduler.FromCurrentSynchronizationContext ());
 		} else {
 			errorMessageText.text = "Already Login " + ParseUser.CurrentUser.Username;
 		}

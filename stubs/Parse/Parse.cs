@@ -1,5 +1,5 @@
 // Stand-in for the Parse SDK (a sign-in and data service, not served here): accounts kept in memory by this process.
-// Calls answer as finished tasks; the continuations the scripts attach run on the engine's main thread at the next frame.
+// Calls answer as finished tasks; the continuations the scripts attach run where they schedule them (see Engine.Frame).
 using System;
 using System.Collections.Generic;
 using System.Linq;

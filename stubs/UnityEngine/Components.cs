@@ -188,7 +188,15 @@ namespace UnityEngine
 
 	public class GUIText : Behaviour
 	{
-		public string text = "";
+		string content = "";
+
+		public string text {
+			get { return content; }
+			set {
+				Engine.MainThreadOnly ("set_text");
+				content = value;
+			}
+		}
 		public int fontSize;
 		public Color color = Color.white;
 	}

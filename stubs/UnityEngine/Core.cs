@@ -6,6 +6,13 @@ using System.Text.Json;
 
 namespace UnityEngine
 {
+	public class UnityException : Exception
+	{
+		public UnityException (string message) : base (message)
+		{
+		}
+	}
+
 	public static class Time
 	{
 		public static float time { get; private set; }
@@ -199,6 +206,7 @@ namespace UnityEngine
 
 		static void Set (string key, object value)
 		{
+			Engine.MainThreadOnly ("PlayerPrefs");
 			values[key] = JsonSerializer.SerializeToElement (value);
 			dirty = true;
 		}

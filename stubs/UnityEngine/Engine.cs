@@ -6,7 +6,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading.Tasks;
+using System.Threading;
 
 namespace UnityEngine
 {
@@ -51,6 +51,7 @@ namespace UnityEngine
 			destroys.Clear ();
 			log.Clear ();
 			exceptions.Clear ();
+			mainThreadOwner = Thread.CurrentThread;
 			pendingScene = null;
 			quit = false;
 			frameCount = 0;
@@ -117,56 +118,51 @@ namespace UnityEngine
 		}
 
 		static readonly MainThread mainThread = new MainThread ();
+		static Thread mainThreadOwner;
 
-		/// <summary>One frame. Scripts run on the main thread's task scheduler, so task continuations they make
-		/// (the Parse SDK's) run at the start of the next frame, as on Unity's main thread.</summary>
+		/// <summary>One frame, on the main thread. As in Unity, the main thread's SynchronizationContext runs what is
+		/// posted to it (task continuations scheduled on it) at the start of the next frame; continuations attached
+		/// without a scheduler run on the thread pool, where the engine's API refuses to be called.</summary>
 		public static void Frame ()
 		{
-			Task frame = new Task (FrameBody);
-			mainThread.inFrame = true;
+			SynchronizationContext outer = SynchronizationContext.Current;
+			mainThreadOwner = Thread.CurrentThread;
+			SynchronizationContext.SetSynchronizationContext (mainThread);
 			try {
-				frame.RunSynchronously (mainThread);
+				FrameBody ();
 			} finally {
-				mainThread.inFrame = false;
-			}
-			if (frame.IsFaulted) {
-				System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture (frame.Exception.InnerException).Throw ();
+				SynchronizationContext.SetSynchronizationContext (outer);
 			}
 		}
 
-		sealed class MainThread : TaskScheduler
+		/// <summary>Unity's engine calls throw off the main thread.</summary>
+		internal static void MainThreadOnly (string member)
 		{
-			readonly List<Task> queue = new List<Task> ();
-			internal bool inFrame;
+			if (mainThreadOwner != null && Thread.CurrentThread != mainThreadOwner) {
+				throw new UnityException (member + " can only be called from the main thread.");
+			}
+		}
 
-			protected override void QueueTask (Task task)
+		sealed class MainThread : SynchronizationContext
+		{
+			readonly List<Tuple<SendOrPostCallback, object>> queue = new List<Tuple<SendOrPostCallback, object>> ();
+
+			public override void Post (SendOrPostCallback d, object state)
 			{
 				lock (queue) {
-					queue.Add (task);
-				}
-			}
-
-			protected override bool TryExecuteTaskInline (Task task, bool taskWasPreviouslyQueued)
-			{
-				return inFrame && TryExecuteTask (task);
-			}
-
-			protected override IEnumerable<Task> GetScheduledTasks ()
-			{
-				lock (queue) {
-					return queue.ToArray ();
+					queue.Add (Tuple.Create (d, state));
 				}
 			}
 
 			internal void RunQueued ()
 			{
-				Task[] now;
+				Tuple<SendOrPostCallback, object>[] now;
 				lock (queue) {
 					now = queue.ToArray ();
 					queue.Clear ();
 				}
-				foreach (Task t in now) {
-					TryExecuteTask (t);
+				foreach (Tuple<SendOrPostCallback, object> t in now) {
+					t.Item1 (t.Item2);
 				}
 			}
 		}

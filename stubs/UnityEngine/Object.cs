@@ -139,6 +139,7 @@ namespace UnityEngine
 
 		public void SetActive (bool value)
 		{
+			Engine.MainThreadOnly ("SetActive");
 			if (selfActive == value) {
 				return;
 			}

@@ -630,6 +630,8 @@ public class ScrollerController : MonoBehaviour
 		fillFormP.SetActive (false);
 		winnerL.SetActive (false);
 		winnerP.SetActive (false);
+		looserL.SetActive (false);
+		looserP.SetActive (false);
 
 		daysToL.SetActive (false);
 		daysToP.SetActive (false);

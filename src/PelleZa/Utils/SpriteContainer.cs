@@ -142,10 +142,16 @@ public class SpriteContainer : MonoBehaviour
 	{
 		ConvertTextureToSprite (girlIdleTure2D, out girlIdleContent);
 		ConvertTextureToSprite (girlIdleMouthTure2D, out girlidleMouth);
+		ConvertTextureToSprite (girlJumpTure2D, out girljump);
 		ConvertTextureToSprite (dogIdleTure2D, out dogIdleContent);
+		ConvertTextureToSprite (dogIdleMouthTure2D, out dogidleMouth);
 		ConvertTextureToSprite (dogJumpTure2D, out dogjump);
 		ConvertTextureToSprite (pigIdleTure2D, out pigIdleContent);
+		ConvertTextureToSprite (pigIdleMouthTure2D, out pigidleMouth);
+		ConvertTextureToSprite (pigJumpTure2D, out pigjump);
 		ConvertTextureToSprite (cowIdleTure2D, out cowIdleContent);
+		ConvertTextureToSprite (cowIdleMouthTure2D, out cowidleMouth);
+		ConvertTextureToSprite (cowJumpTure2D, out cowjump);
 		ConvertTextureToSprite (henIdleTure2D, out henIdleContent);
 		ConvertTextureToSprite (henIdleMouthTure2D, out henidleMouth);
 		ConvertTextureToSprite (henJumpTure2D, out henjump);

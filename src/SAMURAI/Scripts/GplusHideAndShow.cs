@@ -43,7 +43,7 @@ public class GplusHideAndShow : MonoBehaviour
 			{
 				this.jGplusCaller.CreateGPlusButton(13, 13);
 			}
-			else
+			else if (this.jGplusCaller)
 			{
 				this.HideAndShow();
 			}

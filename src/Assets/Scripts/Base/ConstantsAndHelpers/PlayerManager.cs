@@ -39,21 +39,21 @@ public class PlayerManager : MonoBehaviour
     public string competitor1;
     public string competitor2;
     public bool showTopPlayer;
-	private string playernikeNamedatalink = "http://api.candyfarm.example/mobilegames/candyfarmphp/checknikeuser.php";
-	private string playerdatalink = "http://api.candyfarm.example/mobilegames/candyfarmphp/loaduser.php";
-	private string playerLevellink = "http://api.candyfarm.example/mobilegames/candyfarmphp/loadplayerlevel.php";
-    private string playerUserLevellink = "http://api.candyfarm.example/mobilegames/candyfarmphp/loaduserplayerlevel.php";
-	private string playercreatlink = "http://api.candyfarm.example/mobilegames/candyfarmphp/insertuser.php";
-	private string playerImpUpdatelink = "http://api.candyfarm.example/mobilegames/candyfarmphp/updateldg.php";
-	private string playerRanklink = "http://api.candyfarm.example/mobilegames/candyfarmphp/loadrank.php";
-	private string currentCompetitorlink = "http://api.candyfarm.example/mobilegames/candyfarmphp/curntcompetor.php";
-	private string winnerdatalink = "http://api.candyfarm.example/mobilegames/candyfarmphp/loadwinner.php";
-	private string winnercreatlink = "http://api.candyfarm.example/mobilegames/candyfarmphp/insertwinner.php";
-	private string top10link = "http://api.candyfarm.example/mobilegames/candyfarmphp/top10user.php";
+	private string playernikeNamedatalink = "https://api.candyfarm.example/mobilegames/candyfarmphp/checknikeuser.php";
+	private string playerdatalink = "https://api.candyfarm.example/mobilegames/candyfarmphp/loaduser.php";
+	private string playerLevellink = "https://api.candyfarm.example/mobilegames/candyfarmphp/loadplayerlevel.php";
+    private string playerUserLevellink = "https://api.candyfarm.example/mobilegames/candyfarmphp/loaduserplayerlevel.php";
+	private string playercreatlink = "https://api.candyfarm.example/mobilegames/candyfarmphp/insertuser.php";
+	private string playerImpUpdatelink = "https://api.candyfarm.example/mobilegames/candyfarmphp/updateldg.php";
+	private string playerRanklink = "https://api.candyfarm.example/mobilegames/candyfarmphp/loadrank.php";
+	private string currentCompetitorlink = "https://api.candyfarm.example/mobilegames/candyfarmphp/curntcompetor.php";
+	private string winnerdatalink = "https://api.candyfarm.example/mobilegames/candyfarmphp/loadwinner.php";
+	private string winnercreatlink = "https://api.candyfarm.example/mobilegames/candyfarmphp/insertwinner.php";
+	private string top10link = "https://api.candyfarm.example/mobilegames/candyfarmphp/top10user.php";
 
-	private string mailFormLink = "http://api.candyfarm.example/mobilegames/candyfarmphp/maildetail.php";
-    private string fbidLink = "http://api.candyfarm.example/mobilegames/candyfarmphp/loadfbid.php";
-    private string fbidUpdateLink = "http://api.candyfarm.example/mobilegames/candyfarmphp/updatefbid.php";
+	private string mailFormLink = "https://api.candyfarm.example/mobilegames/candyfarmphp/maildetail.php";
+    private string fbidLink = "https://api.candyfarm.example/mobilegames/candyfarmphp/loadfbid.php";
+    private string fbidUpdateLink = "https://api.candyfarm.example/mobilegames/candyfarmphp/updatefbid.php";
 	public Texture2D[] usersProfilePic = new Texture2D[10];
 	public static List<Competitors> competitorsList = new List<Competitors>();
 
