@@ -1,9 +1,6 @@
 using UnityEngine;
-using System.Collections.Generic;
 public class RescuePanel : MonoBehaviour
 {
-
-    static Dictionary<string, int> si;
     public string kindOfPanel;
     public TextMesh[] theDiamondsText;
     public TextMesh[] theVideoText;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System.Xml;
 using UnityEngine.UI;
 
@@ -20,9 +19,6 @@ public class JAdController : MonoBehaviour {
 	float currentTime , previousTime, previousTimec,previousTimeu, previousTimeamz;
 	int timeToLoad = 40 , timeToC = 10,timeToU = 10, timeToAmz = 10, timeToLoadAdc = 5;
 	string [] nodeTime = new string[4];
-
-	private static Dictionary<string, int> sc;
-	private static Dictionary<string, int> sd;
 
 	private static readonly string[] adNetworks = { "c", "u", "amz", "ad", "adc", "0" };
 

@@ -1,11 +1,9 @@
 using UnityEngine;
-using System.Collections.Generic;
 using UnityEngine.UI;
 public class BoosterPurchase : MonoBehaviour {
 
 	public TextMesh[] title;
 	string currentBooster;
-	static Dictionary<string , int> sh;
 
 	public TextMesh[] messageText10;
 	public TextMesh[] messageText5;
