@@ -18,7 +18,7 @@ public class UserLevelButton : MonoBehaviour
 			Destroy(transform.FindChild("StarHolder(Clone)").gameObject);
 		}
 		popUpMan = FindObjectOfType<PopupManager>();
-		starHolder = Instantiate(popUpMan.starHolderPrefab) as GameObject;
+		starHolder = Instantiate(popUpMan.starHolderPrefab);
 		starHolder.transform.parent = transform;
 		starHolder.transform.localPosition = Vector3.zero;
 		starHolder.transform.localScale = new Vector3(1,1,1);
@@ -28,7 +28,7 @@ public class UserLevelButton : MonoBehaviour
 	void LockTheLevel(int no)
 	{
 		if(no == 1) return;
-		lockbtn = Instantiate(popUpMan.lockBtn)	as GameObject;
+		lockbtn = Instantiate(popUpMan.lockBtn);
 		lockbtn.transform.parent = transform;
 		lockbtn.transform.localPosition = Vector3.zero;
 		lockbtn.transform.localScale = new Vector3(0.85f,0.85f,0.85f);

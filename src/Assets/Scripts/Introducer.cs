@@ -49,7 +49,7 @@ public class Introducer : MonoBehaviour
 
     void SoundClip()
     {
-        GameObject sound = (GameObject)Instantiate(Resources.Load("Hey")) as GameObject;
+        GameObject sound = Instantiate(Resources.Load("Hey")) as GameObject;
         sound.transform.position = Camera.main.transform.position;
         if (PlayerPrefs.GetString("Sound") == "Off")
         {

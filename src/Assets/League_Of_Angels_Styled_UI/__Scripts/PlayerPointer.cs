@@ -53,7 +53,7 @@ public class PlayerPointer : MonoBehaviour
 
     void ResizeToOriginal(SpriteRenderer rend, float width)
     {
-        float nnScale = ((float)spriteMaxSize / width) * rend.transform.localScale.x;
+        float nnScale = (spriteMaxSize / width) * rend.transform.localScale.x;
         rend.transform.localScale = new Vector3(nnScale, nnScale, nnScale);
     }
 
