@@ -179,15 +179,9 @@ public class NorvonorLoginPage : MonoBehaviour {
 	private void GetData () {
 		var query = ParseUser.Query.WhereEqualTo ("email", ParseUser.CurrentUser + "@samplestudio");
 		query.FindAsync ().ContinueWith (t => {
-			string tim = ParseUser.CurrentUser ["time"].ToString ();
-			float timefloat = float.Parse (tim);
-			PlayerPrefs.SetFloat ("TotalTimeSpend", timefloat);
-			string crdt = ParseUser.CurrentUser ["creditEarn"].ToString ();
-			float crdtEarn = float.Parse (crdt);
-			PlayerPrefs.SetFloat ("CreditEarn", crdtEarn);
-			string sec = ParseUser.CurrentUser ["timeInSeconds"].ToString ();
-			float secfloat = float.Parse (sec);
-			PlayerPrefs.SetFloat ("TotalSecondSpend", secfloat);
+			PlayerPrefs.SetFloat ("TotalTimeSpend", float.Parse (ParseUser.CurrentUser ["time"].ToString ()));
+			PlayerPrefs.SetFloat ("CreditEarn", float.Parse (ParseUser.CurrentUser ["creditEarn"].ToString ()));
+			PlayerPrefs.SetFloat ("TotalSecondSpend", float.Parse (ParseUser.CurrentUser ["timeInSeconds"].ToString ()));
 			IEnumerable<ParseUser> stocks = t.Result;
 			SetCreditAndTime ();
 		}, TaskScheduler.FromCurrentSynchronizationContext ());

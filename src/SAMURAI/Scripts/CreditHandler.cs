@@ -37,8 +37,7 @@ public class CreditHandler : MonoBehaviour
 	{
 		if (ParseUser.CurrentUser != null)
 		{
-			float timeSpend = PlayerPrefs.GetFloat("TotalTimeSpend");
-			ParseUser.CurrentUser["time"] = timeSpend.ToString();
+			ParseUser.CurrentUser["time"] = PlayerPrefs.GetFloat("TotalTimeSpend").ToString();
 			ParseUser.CurrentUser["timeInSeconds"] = PlayerPrefs.GetFloat("TotalSecondSpend").ToString();
 			ParseUser.CurrentUser["creditEarn"] = PlayerPrefs.GetFloat("CreditEarn").ToString();
 			ParseUser.CurrentUser.SaveAsync();

@@ -63,13 +63,7 @@ public class JAdColony : MonoBehaviour
 	{
 		if (success)
 		{
-			UnityEngine.Debug.Log(string.Concat(new object[]
-			{
-				"V4VC SUCCESS: name = ",
-				name,
-				", amount = ",
-				amount
-			}));
+			UnityEngine.Debug.Log("V4VC SUCCESS: name = " + name + ", amount = " + amount);
 			this.currency += amount;
 			this.GiveSomeReward();
 		}

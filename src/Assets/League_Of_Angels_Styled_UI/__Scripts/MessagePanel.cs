@@ -82,7 +82,6 @@ public class MessagePanel : MonoBehaviour
 				if (StaticHolder.GetLives() <= 5)
 				{
 					PopupManager.instance.LoadPopUp(PopupManager.PopupPanel.succOneLive);
-					GameObject obj = GameObject.Find("LivesGetss(Clone)");
 					Debug.Log("Doing This");
 					StaticHolder.SetLives(StaticHolder.GetLives() + 1);
 				}

@@ -30,8 +30,7 @@ public class DataHelper
     public static string GetNameFromEmail(string email)
     {
         int index = email.IndexOf("@");
-        string result = email.Substring(0, index);
-        return result;
+        return email.Substring(0, index);
     }
     public static string GetCurrentLevelsDetail()
     {
@@ -58,8 +57,7 @@ public class DataHelper
 
     public static string GetPreviousPlayerName()
     {
-        string name = PlayerPrefs.GetString("RecentPlayer");
-        return name;
+        return PlayerPrefs.GetString("RecentPlayer");
     }
 
     public static void SetPreviousPlayerName(string name)
@@ -70,24 +68,20 @@ public class DataHelper
 
     public static int GetCurrentDiamonds()
     {
-        int data = PlayerPrefs.GetInt("Diamonds");
-        return data;
+        return PlayerPrefs.GetInt("Diamonds");
     }
 
     public static int GetCurrentGiftsCards()
     {
-        int data = PlayerPrefs.GetInt("Gifts");
-        return data;
+        return PlayerPrefs.GetInt("Gifts");
     }
     public static int GetUserCurrentGiftsCards()
     {
-        int data = PlayerPrefs.GetInt("UserGifts");
-        return data;
+        return PlayerPrefs.GetInt("UserGifts");
     }
     public static int GetSingleLevelStar(int level)
     {
-        int data = PlayerPrefs.GetInt("NoOfStarForLevel" + level + string.Empty);
-        return data;
+        return PlayerPrefs.GetInt("NoOfStarForLevel" + level + string.Empty);
     }
     public const int NO_OF_DIAMONDS = 20;
     public const int NO_OF_GIFTS_CART = 0;

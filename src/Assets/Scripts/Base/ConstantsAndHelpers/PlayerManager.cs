@@ -132,7 +132,6 @@ public class PlayerManager : MonoBehaviour
 		WWW www = new WWW(playerdatalink, form);
 
 		yield return www;
-		string dataToCheck = www.data;
 		string error = www.error;
 
 		if (!string.IsNullOrEmpty(error))
@@ -442,8 +441,7 @@ public class PlayerManager : MonoBehaviour
 		{
 			yield break;
 		}
-		string datatostring = levelstext;
-		string[] tabledata = datatostring.Split(';');
+		string[] tabledata = levelstext.Split(';');
 		int noOfGift = 0;
 		for (int i = 0; i < tabledata.Length; i++)
 		{
@@ -489,8 +487,7 @@ public class PlayerManager : MonoBehaviour
 		{
 			yield break;
 		}
-		string datatostring = levelstext;
-		string[] tabledata = datatostring.Split(';');
+		string[] tabledata = levelstext.Split(';');
 		int noOfGift = 0;
 		forTopLastLevelNumber = 0;
 		for (int i = 0; i < tabledata.Length; i++)
@@ -544,8 +541,7 @@ public class PlayerManager : MonoBehaviour
 		form.AddField("currentuserPost", nikename);
 		WWW www = new WWW(playerRanklink, form);
 		yield return www;
-		string rankData = www.data;
-		rank = rankData;
+		rank = www.data;
 	}
 	public IEnumerator UserLoadRank(string _name)
 	{
@@ -553,8 +549,7 @@ public class PlayerManager : MonoBehaviour
 		form.AddField("currentuserPost", _name);
 		WWW www = new WWW(playerRanklink, form);
 		yield return www;
-		string rankData = www.data;
-		DataHelper.SaveUserRank(int.Parse(rankData));
+		DataHelper.SaveUserRank(int.Parse(www.data));
 	}
 
     public IEnumerator LoadCurrentCompetitor()
@@ -642,14 +637,12 @@ public class PlayerManager : MonoBehaviour
 
 	public IEnumerator LoadProfilePic(string id, int i)
 	{
-		WWWForm form = new WWWForm();
 		if (string.IsNullOrEmpty(id))
 		{
 			yield break;
 		}
 		WWW www = new WWW("http://graph.facebook.com/" + id + "/picture?type=square");
 		yield return www;
-		string rankData = www.data;
 		if (i < usersProfilePic.Length)
 		{
 			usersProfilePic[i] = www.texture;
