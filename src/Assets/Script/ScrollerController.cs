@@ -488,7 +488,7 @@ public class ScrollerController : MonoBehaviour
 	}
 	public void OpenPrivacyPolicy ()
 	{
-		Application.OpenURL ("http://studio.example/privacy.html");
+		Application.OpenURL (StaticHolder.privacy_url);
 	}
 
 	public void SignInOrSignOut ()
@@ -609,7 +609,7 @@ public class ScrollerController : MonoBehaviour
 
 	public void OpenHowIWill ()
 	{
-		Application.OpenURL ("http://studio.example/candyfarm.html");
+		Application.OpenURL (StaticHolder.home_url);
 	}
 	public void OpenAch ()
 	{

@@ -172,7 +172,7 @@ public class BigAdHandler : MonoBehaviour
 		if (www2.error == null)
 		{
 			UnityEngine.Object.DontDestroyOnLoad(texturename);
-			this.GuiTextureSizer(this.smallBannerTexture.GetComponent<GUITexture>(), 1280f, 800f);
+			this.GuiTextureSizer(this.smallBannerTexture.GetComponent<GUITexture>(), this.buildTexPageWidth, this.buildTexPageHeight);
 			this.closeGui.gameObject.SetActive(true);
 			texturename.GetComponent<GUITexture>().texture = www2.texture;
 			this.isLoaded = true;

@@ -338,8 +338,8 @@ public class PlayerManager : MonoBehaviour
 		form.AddField("locationPost", "Null");
 		form.AddField("scorePost", 0);
 		form.AddField("levelstardetailPost", DataHelper.GetDefaultLevelsDetail());
-		form.AddField("diamondsPost", 20);
-		form.AddField("giftcardsPost", 0);
+		form.AddField("diamondsPost", DataHelper.NO_OF_DIAMONDS);
+		form.AddField("giftcardsPost", DataHelper.NO_OF_GIFTS_CART);
 		form.AddField("avatarurlPost", string.Empty);
 		form.AddField("nikenamePost", nikename);
 		form.AddField("subscribePost", subscribe);
