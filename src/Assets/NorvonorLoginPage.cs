@@ -68,7 +68,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 			logDetailText.text = string.Empty;
 			currentPage = "Login";
 			titleText.text = "LOGIN";
-			ChangePosOfHanS (0.38f);
+			ChangePosOfHomeAndSubmit (0.38f);
 		}
 		else	
 		{
@@ -182,7 +182,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 			PlayerPrefs.SetFloat ("TotalTimeSpend", float.Parse (ParseUser.CurrentUser ["time"].ToString ()));
 			PlayerPrefs.SetFloat ("CreditEarn", float.Parse (ParseUser.CurrentUser ["creditEarn"].ToString ()));
 			PlayerPrefs.SetFloat ("TotalSecondSpend", float.Parse (ParseUser.CurrentUser ["timeInSeconds"].ToString ()));
-			IEnumerable<ParseUser> stocks = t.Result;
+			IEnumerable<ParseUser> users = t.Result;
 			SetCreditAndTime ();
 		}, TaskScheduler.FromCurrentSynchronizationContext ());
 	}
@@ -255,7 +255,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 		}, TaskScheduler.FromCurrentSynchronizationContext ());
 	}
 	
-	private void ChangePosOfHanS (float val) {
+	private void ChangePosOfHomeAndSubmit (float val) {
 		errorMessageText.text = string.Empty;
 		homeGui.transform.position = new Vector3 (0.32f, 0.29f, 26);
 		homeGui.transform.position = new Vector3 (homeGui.transform.position.x, val, homeGui.transform.position.z);
@@ -271,18 +271,18 @@ public class NorvonorLoginPage : MonoBehaviour {
 			currentPage = "Login";
 			titleText.text = "LOGIN";
 			homeGui.transform.position = new Vector3 (0.32f, 0.37f, 26);
-			ChangePosOfHanS (0.38f);
+			ChangePosOfHomeAndSubmit (0.38f);
 			ParseUser.LogOut ();
 		}	
 	
 		if (loginGui.GetScreenRect ().Contains(Input.mousePosition) && Input.GetMouseButtonDown (0) && loginGui.gameObject.activeInHierarchy) {
 			currentPage = "Login";
-			ChangePosOfHanS (0.38f);
+			ChangePosOfHomeAndSubmit (0.38f);
 			titleText.text = "LOGIN";
 		}
 		if (signUpGui.GetScreenRect ().Contains(Input.mousePosition) && Input.GetMouseButtonDown (0) && signUpGui.gameObject.activeInHierarchy) {
 			currentPage = "SignUp";
-			ChangePosOfHanS (0.29f);
+			ChangePosOfHomeAndSubmit (0.29f);
 			titleText.text = "SIGN UP";
 		}
 		
@@ -370,7 +370,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 			ShowLogDetail ();
 		} else {
 			currentPage = "Login";
-			ChangePosOfHanS (0.38f);
+			ChangePosOfHomeAndSubmit (0.38f);
 			titleText.text = "LOGIN";
 		}
 	}

@@ -9,7 +9,7 @@ public class YouWinPanel : MonoBehaviour
 	public GameObject[] starsL;
 	public GameObject[] starsP;
 	private JGoogleAnalytics jGoogleAnalytics;
-	int target;
+	int score;
 	int noOfStarGet;
 	
 	void Awake()
@@ -95,11 +95,11 @@ public class YouWinPanel : MonoBehaviour
 		int holdLevel = DataHelper.GetSingleLevelStar(LevelProfile.main.level);
 		
 		int currentLevelnum = LevelProfile.main.level +1 ;
-		target = SessionAssistant.main.score;
+		score = SessionAssistant.main.score;
 		firstScore = LevelProfile.main.firstStarScore;
 		SecondScore = LevelProfile.main.secondStarScore;
 		thirdScore = LevelProfile.main.thirdStarScore;
-		if(target >= firstScore)
+		if(score >= firstScore)
 		{
 			starsL[1].SetActive(true);	
 			starsP[1].SetActive(true);
@@ -113,14 +113,14 @@ public class YouWinPanel : MonoBehaviour
 			}
 		}
 
-		if(target >= SecondScore)
+		if(score >= SecondScore)
 		{
 			starsL[2].SetActive(true);	
 			starsP[2].SetActive(true);
 			noOfStarGet = 2;
 		}
 
-		if(target >= thirdScore)
+		if(score >= thirdScore)
 		{
 			starsL[3].SetActive(true);	
 			starsP[3].SetActive(true);

@@ -90,8 +90,8 @@ public class SubTimer : MonoBehaviour
 	void StartNextTime ()
 	{
 		TimeSpan t = new TimeSpan (hoursToGo, minuteToGo, secondsToGo);
-		DateTime nextFreeChestSpawnBoss = DateTime.Now.Add (t);
-		PlayerPrefs.SetString (prefString, nextFreeChestSpawnBoss.ToString ());
+		DateTime nextTime = DateTime.Now.Add (t);
+		PlayerPrefs.SetString (prefString, nextTime.ToString ());
 	}
 
 	void UpdateLabel ()

@@ -53,8 +53,8 @@ public class PlayerPointer : MonoBehaviour
 
     void ResizeToOriginal(SpriteRenderer rend, float width)
     {
-        float nnScale = (spriteMaxSize / width) * rend.transform.localScale.x;
-        rend.transform.localScale = new Vector3(nnScale, nnScale, nnScale);
+        float itemWidth = (spriteMaxSize / width) * rend.transform.localScale.x;
+        rend.transform.localScale = new Vector3(itemWidth, itemWidth, itemWidth);
     }
 
     void ConvertTextureToSprite(Texture2D fromTexture, out Sprite toSprite)

@@ -83,11 +83,11 @@ public class PlayerManager : MonoBehaviour
 	{
 		
 
-		string previousName1 = PlayerPrefs.GetString("PName");
+		string previousName = PlayerPrefs.GetString("PName");
 		
 		
 		
-			if (previousName1 != "Guest")
+			if (previousName != "Guest")
 			{
 				for (int i = 0; i < 255; i++)
 				{

@@ -154,8 +154,8 @@ public class SmallAdsHandler : MonoBehaviour {
 
 	void TakeRandomId(){
 
-		int rand5 = UnityEngine.Random.Range (1, 8);
-		switch (rand5) {
+		int randomIndex = UnityEngine.Random.Range (1, 8);
+		switch (randomIndex) {
 		case 1:
 			appId1 = node1.Attributes.GetNamedItem ("appId1").Value;
 			comId = node1.Attributes.GetNamedItem ("comId1").Value;
