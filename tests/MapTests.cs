@@ -45,6 +45,10 @@ public class MapTests : GameTest
 		Assert.False (Star (Button (map, 2), 3));
 		Assert.NotNull (Button (map, 4).Find ("LockBtn(Clone)"));
 		Assert.Null (Button (map, 3).Find ("LockBtn(Clone)"));
+		DataHelper.SavePrefForStars (4, 0);
+		Button (map, 4).GetComponent<LevelButtonMe> ().SetStartUpDetail (4);
+		Engine.Frame ();
+		Assert.Null (Button (map, 4).Find ("LockBtn(Clone)"));
 		Assert.Equal ("Annab", map.userNameL.text);
 		Assert.Equal ("2", map.rankP.text);
 		Assert.Equal ("2/15", map.achNoL.text);
@@ -62,11 +66,11 @@ public class MapTests : GameTest
 		StaticHolder.isGuest = true;
 		Scene.Make<PlayerManager> ("PlayerManager");
 		PlayerPrefs.SetString ("ComeFrom", "LevelCom");
-		PlayerPrefs.SetInt ("PreviuosLevel", 2);
+		PlayerPrefs.SetInt ("PreviuosLevel", 224);
 		StaticHolder.kindOfReward = "Diamond";
 		DataHelper.SaveDiamondsAndGifts (12, 3);
 		SubPagesManager.pagesCount = 6;
-		ScrollerController map = Map ();
+		ScrollerController map = Map (225);
 		Engine.Frame ();
 		Assert.Equal ("Guest", map.userNameP.text);
 		Assert.Equal ("None", map.rankL.text);
@@ -77,6 +81,7 @@ public class MapTests : GameTest
 		Assert.Equal ("Menu", PlayerPrefs.GetString ("ComeFrom"));
 		reward.SendMessage ("ClaimReward");
 		Engine.Run (1.5f);
+		Assert.Same (map.portraitLevelsObj.transform.Find ("Level224").gameObject, map.pointerP.levelObj);
 		Assert.Equal ("12", map.diamondsL.text);
 		Assert.Null (Scene.Open ("rewardPanel"));
 		Assert.NotNull (Scene.Open ("rateKind2"));
@@ -132,6 +137,11 @@ public class MapTests : GameTest
 		cam.transform.position = new Vector3 (0, 0, -10);
 		Engine.Click (640, 400);
 		Assert.True (map.settingPanelL.activeSelf);
+		map.transform.position = new Vector3 (5, 0, 0);
+		map.theScrollMaskImage.transform.localPosition = new Vector3 (0, -5000, 0);
+		Engine.Frame ();
+		Assert.Equal (0f, map.theScrollMaskImage.transform.localPosition.x);
+		Assert.Equal (-4000f, map.theScrollMaskImage.transform.localPosition.y);
 	}
 
 	[Fact]
@@ -284,6 +294,7 @@ public class MapTests : GameTest
 		map.OpenDiamondPanel ();
 		Assert.NotNull (Scene.Open ("watchvideodiamond"));
 
+		map.SignInOrSignOut ();
 		JGameServices games = Scene.Make<JGameServices> ("GameServices", g => g.connected = true);
 		map.SignInOrSignOut ();
 		Assert.False (games.isAlreadyConnected ());

@@ -309,17 +309,17 @@ public class ScrollerController : MonoBehaviour
 		OnBackPress ();
 		if (thePortraitCam.gameObject.activeInHierarchy) {
 			if (theScrollMaskImage.transform.localPosition.y <= -4000.0f) {
-				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.position.x, -4000.0f, theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.localPosition.x, -4000.0f, theScrollMaskImage.transform.localPosition.z);
 			}
 			if (theScrollMaskImage.transform.localPosition.y >= 90015.0f) {
-				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.position.x, 90015.0f, theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.localPosition.x, 90015.0f, theScrollMaskImage.transform.localPosition.z);
 			}
 		} else if (theLandscapeCam.gameObject.activeInHierarchy) {
 			if (theScrollMaskImage.transform.localPosition.y <= -4000.0f) {
-				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.position.x, -4000.0f, theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.localPosition.x, -4000.0f, theScrollMaskImage.transform.localPosition.z);
 			}
 			if (theScrollMaskImage.transform.localPosition.y >= 31296f) {
-				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.position.x, 31296f, theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3 (theScrollMaskImage.transform.localPosition.x, 31296f, theScrollMaskImage.transform.localPosition.z);
 			}
 		}
 		CheckScrollerState ();
@@ -467,8 +467,12 @@ public class ScrollerController : MonoBehaviour
 
 	public void positionThePlayer ()
 	{
-		pointerL.levelObj = landscapeButtons [PlayerPrefs.GetInt ("Level")];
-		pointerP.levelObj = portraitButtons [PlayerPrefs.GetInt ("Level")];
+		int level = PlayerPrefs.GetInt ("Level");
+		if (level >= landscapeButtons.Length - 1) {
+			level = landscapeButtons.Length - 1;
+		}
+		pointerL.levelObj = landscapeButtons [level];
+		pointerP.levelObj = portraitButtons [level];
 	}
 	public void OpenSetting ()
 	{
@@ -503,13 +507,13 @@ public class ScrollerController : MonoBehaviour
 		} else {
 			
 			isSignOutBy = true;
-			JGameServices.instance.SignOut ();
 		}
 	}
 
 	public void SignOutCallBack ()
 	{
 		if (isSignOutBy) {
+			isSignOutBy = false;
 			if (Application.loadedLevelName != "Menu") {
 				
 				Application.LoadLevel ("Menu");

@@ -13,6 +13,9 @@ public class LevelButtonMe : MonoBehaviour
 		if (transform.transform.FindChild ("StarHolder(Clone)")) {
 			Destroy (transform.transform.FindChild ("StarHolder(Clone)").gameObject);
 		}
+		if (lockbtn) {
+			Destroy (lockbtn);
+		}
 		levelNo = levNo;
 		popUpMan = FindObjectOfType<PopupManager> ();
 		starHolder = Instantiate (popUpMan.starHolderPrefab);
