@@ -253,6 +253,7 @@ public class GameTests : GameTest
 		Assert.Equal ("6", ann.diamonds);
 		Assert.Equal ("151", ann.score);
 		Assert.Contains ("giftcards:1", server.winners["ann"]);
+		Assert.Equal (System.DateTime.Today, System.Convert.ToDateTime (DataHelper.GetDataValue (server.winners["ann"], "date:")).Date);
 
 		SessionAssistant.main.score = 15;
 		LevelProfile.main.level = 5;

@@ -165,6 +165,14 @@ public class MenuTests : GameTest
 		Engine.Run (1f);
 		Assert.Equal ("Cidi", server.players.Single (p => p.name == "cid").nike);
 		Assert.Equal ("Cidi", PlayerPrefs.GetString ("PNike"));
+
+		Engine.Run (3f);
+		Engine.OpenScene ("Menu");
+		PlayerManager.instance.name = "dan";
+		PlayerManager.instance.LoadGame ();
+		Assert.True (Engine.RunUntil (() => PlayerManager.instance.isPlayerConnected, 5f));
+		ServerDown ();
+		Assert.True (LevelSelectionLoaded ());
 	}
 
 	[Fact]

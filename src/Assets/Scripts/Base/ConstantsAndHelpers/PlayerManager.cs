@@ -359,6 +359,11 @@ public class PlayerManager : MonoBehaviour
 			StartCoroutine(CheckAndLoadPlayerFields());
 
 		}
+		else if (Application.loadedLevelName == "Menu")
+		{
+			FindObjectOfType<PopupManager>().LoadPopUp(PopupManager.PopupPanel.cloudPopUp);
+			StartCoroutine(LoadScene("LevelSelection"));
+		}
 	}
 
 	IEnumerator CreateWinner()
@@ -367,7 +372,7 @@ public class PlayerManager : MonoBehaviour
 		WWWForm form = new WWWForm();
 		form.AddField("winnernamePost", name);
 		form.AddField("emailPost", JGameServices.instance.GetEmailID());
-		form.AddField("datePost", "datePostPost");
+		form.AddField("datePost", DateTime.Now.ToString());
 		form.AddField("giftscardsPost", DataHelper.GetCurrentGiftsCards());
 
 		WWW www = new WWW(winnercreatlink, form);
@@ -541,6 +546,10 @@ public class PlayerManager : MonoBehaviour
 		form.AddField("currentuserPost", nikename);
 		WWW www = new WWW(playerRanklink, form);
 		yield return www;
+		if (!string.IsNullOrEmpty(www.error))
+		{
+			yield break;
+		}
 		rank = www.data;
 	}
 	public IEnumerator UserLoadRank(string _name)
@@ -549,7 +558,9 @@ public class PlayerManager : MonoBehaviour
 		form.AddField("currentuserPost", _name);
 		WWW www = new WWW(playerRanklink, form);
 		yield return www;
-		DataHelper.SaveUserRank(int.Parse(www.data));
+		int userRank;
+		int.TryParse(www.data, out userRank);
+		DataHelper.SaveUserRank(userRank);
 	}
 
     public IEnumerator LoadCurrentCompetitor()
