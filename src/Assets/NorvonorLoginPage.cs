@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using Parse;
 using System.Threading.Tasks;
 
@@ -177,12 +178,12 @@ public class NorvonorLoginPage : MonoBehaviour {
 	}
 	
 	private void GetData () {
-		var query = ParseUser.Query.WhereEqualTo ("email", ParseUser.CurrentUser + "@samplestudio");
+		var query = ParseUser.Query.WhereEqualTo ("email", ParseUser.CurrentUser.Username + "@samplestudio.example");
 		query.FindAsync ().ContinueWith (t => {
-			PlayerPrefs.SetFloat ("TotalTimeSpend", float.Parse (ParseUser.CurrentUser ["time"].ToString ()));
-			PlayerPrefs.SetFloat ("CreditEarn", float.Parse (ParseUser.CurrentUser ["creditEarn"].ToString ()));
-			PlayerPrefs.SetFloat ("TotalSecondSpend", float.Parse (ParseUser.CurrentUser ["timeInSeconds"].ToString ()));
 			IEnumerable<ParseUser> users = t.Result;
+			PlayerPrefs.SetFloat ("TotalTimeSpend", float.Parse (users.First () ["time"].ToString ()));
+			PlayerPrefs.SetFloat ("CreditEarn", float.Parse (users.First () ["creditEarn"].ToString ()));
+			PlayerPrefs.SetFloat ("TotalSecondSpend", float.Parse (users.First () ["timeInSeconds"].ToString ()));
 			SetCreditAndTime ();
 		}, TaskScheduler.FromCurrentSynchronizationContext ());
 	}
@@ -240,6 +241,7 @@ public class NorvonorLoginPage : MonoBehaviour {
 				}
 			} else {
 				SetSignUpSucessContent();
+				return;
 			}
 			foreach (var e in t.Exception.InnerExceptions) {
 				ParseException error = (ParseException)e;
@@ -250,7 +252,9 @@ public class NorvonorLoginPage : MonoBehaviour {
 				ParseException e = (ParseException)t2;
 				Debug.Log ("Error message " + e.Message);
 				Debug.Log ("Error code: " + e.Code);
-				SetSignUpSucessContent ();
+				if (e.Code == ParseException.ErrorCode.UsernameTaken) {
+					SetSignUpSucessContent ();
+				}
 			}
 		}, TaskScheduler.FromCurrentSynchronizationContext ());
 	}
