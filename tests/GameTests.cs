@@ -100,7 +100,8 @@ public class GameTests : GameTest
 		Assert.Equal (7f, cam.GetComponent<Camera> ().orthographicSize);
 		Assert.True (Engine.RunUntil (() => bomb.fieldIndicator[0].activeSelf, 5f));
 		Assert.True (SessionAssistant.main.isPlaying);
-		Assert.StartsWith ("Match three", bomb.message[0].text);
+		Engine.Run (1.2f);
+		Assert.Equal ("Match three candies in a row", bomb.message[0].text);
 
 		SessionAssistant.main.score = 30;
 		Engine.Run (2f);

@@ -55,7 +55,7 @@ public class IntroducingBomb1 : MonoBehaviour
 			
 		yield return new WaitForSeconds (0);
 		SwitchCharAnim (CanvasAnimator.AnimationType.idlemouth);
-		for (int i = 0; i < msg [0].Length; i++) {
+		for (int i = 0; i <= msg [0].Length; i++) {
 			TotalPanel.transform.localPosition = new Vector3 (0f, TotalPanel.transform.localPosition.y, TotalPanel.transform.localPosition.z);
 			TotalPanelP.transform.localPosition = new Vector3 (0f, TotalPanelP.transform.localPosition.y, TotalPanelP.transform.localPosition.z);
 			message [0].text = string.Empty + msg [0].Substring (0, i);
@@ -90,7 +90,7 @@ public class IntroducingBomb1 : MonoBehaviour
 		fieldIndicator [0].SetActive (false);
 		yield return new WaitForSeconds (0);
 		SwitchCharAnim (CanvasAnimator.AnimationType.idlemouth);
-		for (int i = 0; i < msg [1].Length; i++) {
+		for (int i = 0; i <= msg [1].Length; i++) {
 			message [0].text = string.Empty + msg [1].Substring (0, i);
 			message [1].text = string.Empty + msg [1].Substring (0, i);
 			yield return new WaitForSeconds (0.08f);
@@ -103,7 +103,7 @@ public class IntroducingBomb1 : MonoBehaviour
 		if (isSplit) {
 			yield return new WaitForSeconds (1.5f);
 			SwitchCharAnim (CanvasAnimator.AnimationType.idlemouth);
-			for (int i = 0; i < splitMessage.Length; i++) {
+			for (int i = 0; i <= splitMessage.Length; i++) {
 				message [0].text = string.Empty + splitMessage.Substring (0, i);
 				message [1].text = string.Empty + splitMessage.Substring (0, i);
 				yield return new WaitForSeconds (0.08f);
@@ -124,7 +124,7 @@ public class IntroducingBomb1 : MonoBehaviour
 		fieldIndicator [1].SetActive (false);
 		yield return new WaitForSeconds (0);
 		SwitchCharAnim (CanvasAnimator.AnimationType.idlemouth);
-		for (int i = 0; i < msg [2].Length; i++) {
+		for (int i = 0; i <= msg [2].Length; i++) {
 			message [0].text = string.Empty + msg [2].Substring (0, i);
 			message [1].text = string.Empty + msg [2].Substring (0, i);
 			yield return new WaitForSeconds (0.08f);
