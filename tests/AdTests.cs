@@ -25,10 +25,12 @@ public class AdTests : GameTest
 	public void F1_TheAdControllerShowsEachPlacesNetworkAfterItsWait ()
 	{
 		ServerUp ();
-		Config ("levelfail=\"u\"", "levelfail=\"zz\"", "levelcom=\"c\"", "levelcom=\"ad\"");
+		Config ("levelfail=\"u\"", "levelfail=\"zz\"", "levelcom=\"c\"", "levelcom=\"ad\"", "appId=\"com.galrotor.samuraicreed\"", "appId=\"com.example.candyfarm\"");
 		Scene.Popups ();
 		JAdController ads = Scenes.AdController ().GetComponent<JAdController> ();
 		Engine.Run (18f);
+		Assert.False (SmallAdsHandler.instance.closeGui.gameObject.activeSelf);
+		Assert.NotEqual (0f, SmallAdsHandler.instance.whatsAppshareImage.GetComponent<GUITexture> ().pixelInset.width);
 		foreach (string created in new[] { "[chartboost] cached", "[adcolony] configured", "[admob] interstitial created", "[admob] banner created", "[admob] interstitial loaded", "[gplus] button created at 13,425", "[notification] scheduled local", "[notification] scheduled test" }) {
 			Assert.True (Engine.Logged (created), created);
 		}

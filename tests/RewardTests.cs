@@ -199,6 +199,7 @@ public class RewardTests : GameTest
 		share.StartCoroutine (share.ShareScreenshot ());
 		Engine.Frame ();
 		Assert.True (Engine.Logged ("Call startActivity"));
+		Assert.True (Engine.Logged ("Call setType(image/png)"));
 	}
 
 	[Fact]

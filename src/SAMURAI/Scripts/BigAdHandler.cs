@@ -123,7 +123,7 @@ public class BigAdHandler : MonoBehaviour
 
 	private void TakeRandomId()
 	{
-		int randomIndex = UnityEngine.Random.Range(1, 8);
+		int randomIndex = UnityEngine.Random.Range(1, 9);
 		switch (randomIndex)
 		{
 		case 1:

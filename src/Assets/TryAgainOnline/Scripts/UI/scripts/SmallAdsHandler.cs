@@ -154,7 +154,7 @@ public class SmallAdsHandler : MonoBehaviour {
 
 	void TakeRandomId(){
 
-		int randomIndex = UnityEngine.Random.Range (1, 8);
+		int randomIndex = UnityEngine.Random.Range (1, 9);
 		switch (randomIndex) {
 		case 1:
 			appId1 = node1.Attributes.GetNamedItem ("appId1").Value;
@@ -222,8 +222,7 @@ public class SmallAdsHandler : MonoBehaviour {
 		yield return www2;
 		if (www2.error == null) {
 			DontDestroyOnLoad (texturename);
-			GuiTextureSizer (smallBannerTexture.GetComponent<GUITexture> (), 300, 300);
-			closeGui.gameObject.SetActive (true);
+			GuiTextureSizer (texturename.GetComponent<GUITexture> (), 300, 300);
 			texturename.GetComponent<GUITexture> ().texture = www2.texture;
 
 			_downloadedTexture = www2.texture;
