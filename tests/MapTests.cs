@@ -201,6 +201,10 @@ public class MapTests : GameTest
 		Assert.True (level2.Find ("StarHolder(Clone)").Find ("4Star").GetComponent<SpriteRenderer> ().enabled);
 		Assert.NotNull (user.landscapeLevelsobj.transform.Find ("Level4").Find ("LockBtn(Clone)"));
 		Assert.Same (user.portraitButtons[1], user.pointerP.levelObj);
+		user.transform.position = new Vector3 (5, 0, 0);
+		user.theScrollMaskImage.transform.localPosition = new Vector3 (0, 100000, 0);
+		Engine.Frame ();
+		Assert.Equal (0f, user.theScrollMaskImage.transform.localPosition.x);
 
 		Engine.PressKey (KeyCode.Escape);
 		Assert.True (Engine.RunUntil (() => Application.loadedLevelName == "LevelSelection", 3f));

@@ -125,22 +125,22 @@ public class UserLevelSelection : MonoBehaviour
 		{
 			if(theScrollMaskImage.transform.localPosition.y <= -4000)
 			{
-				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.position.x,-4000,theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.localPosition.x,-4000,theScrollMaskImage.transform.localPosition.z);
 			}
 			if(theScrollMaskImage.transform.localPosition.y >= 90015)
 			{
-				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.position.x,90015,theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.localPosition.x,90015,theScrollMaskImage.transform.localPosition.z);
 			}
 		}
 		else if(theLandscapeCam.gameObject.activeInHierarchy)
 		{
 			if(theScrollMaskImage.transform.localPosition.y <= -4000)
 			{
-				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.position.x,-4000,theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.localPosition.x,-4000,theScrollMaskImage.transform.localPosition.z);
 			}
 			if(theScrollMaskImage.transform.localPosition.y >= 31296)
 			{
-				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.position.x,31296,theScrollMaskImage.transform.position.z);
+				theScrollMaskImage.transform.localPosition = new Vector3(theScrollMaskImage.transform.localPosition.x,31296,theScrollMaskImage.transform.localPosition.z);
 			}
 		}
 		CheckScrollerState();
