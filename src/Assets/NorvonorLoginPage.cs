@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using System.Collections.Generic;
 using System.Linq;
 using Parse;
 using System.Threading.Tasks;
@@ -180,10 +179,10 @@ public class NorvonorLoginPage : MonoBehaviour {
 	private void GetData () {
 		var query = ParseUser.Query.WhereEqualTo ("email", ParseUser.CurrentUser.Username + "@samplestudio.example");
 		query.FindAsync ().ContinueWith (t => {
-			IEnumerable<ParseUser> users = t.Result;
-			PlayerPrefs.SetFloat ("TotalTimeSpend", float.Parse (users.First () ["time"].ToString ()));
-			PlayerPrefs.SetFloat ("CreditEarn", float.Parse (users.First () ["creditEarn"].ToString ()));
-			PlayerPrefs.SetFloat ("TotalSecondSpend", float.Parse (users.First () ["timeInSeconds"].ToString ()));
+			ParseUser user = t.Result.First ();
+			PlayerPrefs.SetFloat ("TotalTimeSpend", float.Parse (user ["time"].ToString ()));
+			PlayerPrefs.SetFloat ("CreditEarn", float.Parse (user ["creditEarn"].ToString ()));
+			PlayerPrefs.SetFloat ("TotalSecondSpend", float.Parse (user ["timeInSeconds"].ToString ()));
 			SetCreditAndTime ();
 		}, TaskScheduler.FromCurrentSynchronizationContext ());
 	}
